@@ -25,7 +25,7 @@ namespace DaldeTo.Tests
         {
             File.Delete(dataFile);
             File.Delete(cardLog);
-            this.islem = new Islem(this.sco, Program.LoadFonts());
+            this.islem = new Islem(this.sco, Program.Fonts);
             this.islem.Show();
         }
 

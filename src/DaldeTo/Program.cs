@@ -9,11 +9,14 @@ namespace DaldeTo
 {
     public static class Program
     {
+        // Held for the program's whole run: a font made from the collection fails once it is freed.
+        public static readonly PrivateFontCollection Fonts = LoadFonts();
+
         [STAThread]
         private static void Main()
         {
             ServiceCardOperator sco = new ServiceCardOperator();
-            Islem islem = new Islem(sco, LoadFonts());
+            Islem islem = new Islem(sco, Fonts);
             if (!sco.dbOperator.readLicanse())
             {
                 islem.setLisans(sco.UID.ToString());
@@ -21,7 +24,7 @@ namespace DaldeTo
             Application.Run(islem);
         }
 
-        public static PrivateFontCollection LoadFonts()
+        private static PrivateFontCollection LoadFonts()
         {
             PrivateFontCollection fonts = new PrivateFontCollection();
             foreach (byte[] font in new byte[][] { Properties.Resources.RenleVia_Century751, Properties.Resources.RenleVia_CenturyGothic })
