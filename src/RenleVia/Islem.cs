@@ -133,17 +133,15 @@ namespace RenleVia
         /// </summary>
         public static string Base64Decode(string base64EncodedData)
         {
-            string result;
             try
             {
                 byte[] bytes = Convert.FromBase64String(base64EncodedData);
-                result = Encoding.UTF8.GetString(bytes);
+                return Encoding.UTF8.GetString(bytes);
             }
             catch
             {
-                result = "";
+                return "";
             }
-            return result;
         }
 
         private void btnLicenseCancel_Click(object sender, EventArgs e)
